@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -6,19 +8,81 @@ namespace Parazit.Tests
 {
     public class Form1Tests
     {
-        static TextBox Box(Form1 form, string name) =>
-            (TextBox)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        const string BrunoAnswer = "Bruno ist mein Onkel und beste freund von mein Master. der musst auch beschützt werden";
+
+        static T Field<T>(Form1 form, string name) =>
+            (T)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+        static Form1 Shown()
+        {
+            var form = new Form1();
+            form.Show();
+            return form;
+        }
 
         [Fact]
         public void StartGreetsOnceInTheLog()
         {
-            using (var form = new Form1())
+            using (var form = Shown())
             {
-                form.Show();
                 Assert.Equal("Parazit © Developed by JALNOTRA", form.Text);
-                string log = Box(form, "ChatLogTextBox").Text;
+                string log = Field<TextBox>(form, "ChatLogTextBox").Text;
                 Assert.StartsWith("Parazit: Mein Master?", log);
                 Assert.Equal(log.IndexOf("Mein Master?"), log.LastIndexOf("Mein Master?"));
+            }
+        }
+
+        [Fact]
+        public void SendButtonLogsTrimmedMessageAndSpeaksCannedAnswer()
+        {
+            var spoken = new StringWriter();
+            var stdout = Console.Out;
+            Console.SetOut(spoken);
+            try
+            {
+                using (var form = Shown())
+                {
+                    var input = Field<TextBox>(form, "UserInputTextBox");
+                    input.Text = "  BRUNO ";
+                    Field<Button>(form, "SendButton").PerformClick();
+
+                    string log = Field<TextBox>(form, "ChatLogTextBox").Text;
+                    Assert.Contains("You: BRUNO" + Environment.NewLine + "Parazit: " + BrunoAnswer, log);
+                    Assert.Equal("", input.Text);
+                }
+            }
+            finally
+            {
+                Console.SetOut(stdout);
+            }
+            Assert.Contains("[speech de-DE Female Adult] " + BrunoAnswer, spoken.ToString());
+        }
+
+        [Fact]
+        public void OnlySpacesLogNothing()
+        {
+            using (var form = Shown())
+            {
+                var log = Field<TextBox>(form, "ChatLogTextBox");
+                string before = log.Text;
+                Field<TextBox>(form, "UserInputTextBox").Text = "   ";
+                Field<Button>(form, "SendButton").PerformClick();
+                Assert.Equal(before, log.Text);
+            }
+        }
+
+        [Fact]
+        public void EnterInTheInputBoxSendsLikeTheButton()
+        {
+            using (var form = Shown())
+            {
+                var input = Field<TextBox>(form, "UserInputTextBox");
+                input.Text = "Bruno";
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(input, new object[] { new KeyEventArgs(Keys.Enter) });
+
+                Assert.Contains("You: Bruno" + Environment.NewLine + "Parazit: " + BrunoAnswer, Field<TextBox>(form, "ChatLogTextBox").Text);
+                Assert.Equal("", input.Text);
             }
         }
     }
