@@ -116,7 +116,7 @@ namespace Parazit
                     var requestContent = new StringContent(JsonConvert.SerializeObject(requestBody), Encoding.UTF8, "application/json");
 
                     // Senden Sie den Request an den OpenAI-API-Endpunkt
-                    var response = await client.PostAsync(apiUrl, requestContent);
+                    var response = await client.PostAsync(Environment.GetEnvironmentVariable("PARAZIT_API_URL") ?? apiUrl, requestContent);
                     var responseContent = await response.Content.ReadAsStringAsync();
 
                     // Extrahieren Sie die Antwort des Chatbots aus dem JSON-Antwortkörper und geben Sie sie zurück

@@ -1,6 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -83,6 +87,44 @@ namespace Parazit.Tests
 
                 Assert.Contains("You: Bruno" + Environment.NewLine + "Parazit: " + BrunoAnswer, Field<TextBox>(form, "ChatLogTextBox").Text);
                 Assert.Equal("", input.Text);
+            }
+        }
+
+        [Fact]
+        public void OtherMessagesGetTheModelsFirstChoice()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var server = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ChatApi.exe")}\" {port}")
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            var context = SynchronizationContext.Current;
+            try
+            {
+                server.StandardOutput.ReadLine();
+                Environment.SetEnvironmentVariable("PARAZIT_API_URL", $"http://127.0.0.1:{port}/v1/chat/completions");
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                using (var form = Shown())
+                {
+                    var log = Field<TextBox>(form, "ChatLogTextBox");
+                    Field<TextBox>(form, "UserInputTextBox").Text = "Hallo Welt";
+                    Field<Button>(form, "SendButton").PerformClick();
+
+                    var waited = Stopwatch.StartNew();
+                    while (!log.Text.Contains("Parazit: Echo: Hallo Welt") && waited.Elapsed < TimeSpan.FromSeconds(20))
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(10);
+                    }
+                    Assert.Contains("You: Hallo Welt" + Environment.NewLine + "Parazit: Echo: Hallo Welt", log.Text);
+                }
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+                Environment.SetEnvironmentVariable("PARAZIT_API_URL", null);
+                server.Kill();
             }
         }
     }
