@@ -15,10 +15,11 @@ namespace ChatApi
     {
         static void Main(string[] args)
         {
+            string prefix = $"http://127.0.0.1:{args[0]}/";
             var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{args[0]}/");
+            listener.Prefixes.Add(prefix);
             listener.Start();
-            Console.WriteLine($"Listening on http://127.0.0.1:{args[0]}/");
+            Console.WriteLine("Listening on " + prefix);
             while (true)
             {
                 var context = listener.GetContext();
