@@ -57,8 +57,8 @@ namespace Parazit
                 {
                     // Stimme auswählen (du kannst auch weitere Parameter wie Sprache und Alter angeben)
                     synthesizer.SelectVoiceByHints(VoiceGender.Female, VoiceAge.Adult, 0, new CultureInfo("de-DE"));
-                    // Sprechen der Nachricht des Chatbots
-                    synthesizer.Speak(botResponse);
+                    // Sprechen der Nachricht des Chatbots, im Hintergrund, damit das Fenster nicht einfriert
+                    await Task.Run(() => synthesizer.Speak(botResponse));
                 }
             }
         }
@@ -116,13 +116,30 @@ namespace Parazit
                     var requestContent = new StringContent(JsonConvert.SerializeObject(requestBody), Encoding.UTF8, "application/json");
 
                     // Senden Sie den Request an den OpenAI-API-Endpunkt
-                    var response = await client.PostAsync(Environment.GetEnvironmentVariable("PARAZIT_API_URL") ?? apiUrl, requestContent);
+                    HttpResponseMessage response;
+                    try
+                    {
+                        response = await client.PostAsync(Environment.GetEnvironmentVariable("PARAZIT_API_URL") ?? apiUrl, requestContent);
+                    }
+                    catch (Exception ex) when (ex is HttpRequestException || ex is TaskCanceledException)
+                    {
+                        return "Fehler: " + ex.Message;
+                    }
                     var responseContent = await response.Content.ReadAsStringAsync();
+                    // An error status (invalid key, rate limit, ...) is reported instead of a reply.
+                    if (!response.IsSuccessStatusCode)
+                    {
+                        return "Fehler: " + (int)response.StatusCode + " " + response.ReasonPhrase;
+                    }
 
                     // Extrahieren Sie die Antwort des Chatbots aus dem JSON-Antwortkörper und geben Sie sie zurück
                     dynamic jsonResponse = JsonConvert.DeserializeObject(responseContent);
                     // Only the first choice is used, and the dynamic result is converted to string
-                    // on return, so a reply without this path fails at runtime.
+                    // on return; a body without choices is reported as an error.
+                    if (jsonResponse?.choices == null || jsonResponse.choices.Count == 0)
+                    {
+                        return "Fehler: " + responseContent;
+                    }
                     return jsonResponse.choices[0].message.content;
                 }
             }

@@ -36,10 +36,22 @@ namespace Parazit.Tests
             }
         }
 
-        [Fact]
-        public void SendButtonLogsTrimmedMessageAndSpeaksCannedAnswer()
+        // Holds each spoken line until Gate is set, as a long reading would.
+        class HeldSpeech : StringWriter
         {
-            var spoken = new StringWriter();
+            public readonly ManualResetEventSlim Gate = new ManualResetEventSlim();
+
+            public override void WriteLine(string value)
+            {
+                Gate.Wait(TimeSpan.FromSeconds(5));
+                base.WriteLine(value);
+            }
+        }
+
+        [Fact]
+        public void SendButtonLogsTrimmedMessageAndSpeaksCannedAnswerWithoutFreezing()
+        {
+            var spoken = new HeldSpeech();
             var stdout = Console.Out;
             Console.SetOut(spoken);
             try
@@ -53,6 +65,15 @@ namespace Parazit.Tests
                     string log = Field<TextBox>(form, "ChatLogTextBox").Text;
                     Assert.Contains("You: BRUNO" + Environment.NewLine + "Parazit: " + BrunoAnswer, log);
                     Assert.Equal("", input.Text);
+                    Assert.Equal("", spoken.ToString());
+
+                    spoken.Gate.Set();
+                    var waited = Stopwatch.StartNew();
+                    while (spoken.ToString() == "" && waited.Elapsed < TimeSpan.FromSeconds(20))
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(10);
+                    }
                 }
             }
             finally
@@ -93,31 +114,44 @@ namespace Parazit.Tests
         [Fact]
         public void OtherMessagesGetTheModelsFirstChoice()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int FreePort()
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int free = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                return free;
+            }
+            int port = FreePort();
             var server = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ChatApi.exe")}\" {port}")
                 { UseShellExecute = false, RedirectStandardOutput = true });
             var context = SynchronizationContext.Current;
             try
             {
                 server.StandardOutput.ReadLine();
-                Environment.SetEnvironmentVariable("PARAZIT_API_URL", $"http://127.0.0.1:{port}/v1/chat/completions");
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 using (var form = Shown())
                 {
                     var log = Field<TextBox>(form, "ChatLogTextBox");
-                    Field<TextBox>(form, "UserInputTextBox").Text = "Hallo Welt";
-                    Field<Button>(form, "SendButton").PerformClick();
-
-                    var waited = Stopwatch.StartNew();
-                    while (!log.Text.Contains("Parazit: Echo: Hallo Welt") && waited.Elapsed < TimeSpan.FromSeconds(20))
+                    // The right path answers; a wrong path gets an error status, and the free port refuses the request.
+                    foreach (var (url, reply) in new[] {
+                        ($"http://127.0.0.1:{port}/v1/chat/completions", "Parazit: Echo: Hallo Welt"),
+                        ($"http://127.0.0.1:{port}/v1/missing", "Parazit: Fehler: 404"),
+                        ($"http://127.0.0.1:{FreePort()}/v1/chat/completions", "Parazit: Fehler: ") })
                     {
-                        Application.DoEvents();
-                        Thread.Sleep(10);
+                        Environment.SetEnvironmentVariable("PARAZIT_API_URL", url);
+                        log.Clear();
+                        Field<TextBox>(form, "UserInputTextBox").Text = "Hallo Welt";
+                        Field<Button>(form, "SendButton").PerformClick();
+
+                        var waited = Stopwatch.StartNew();
+                        while (!log.Text.Contains(reply) && waited.Elapsed < TimeSpan.FromSeconds(20))
+                        {
+                            Application.DoEvents();
+                            Thread.Sleep(10);
+                        }
+                        Assert.Contains("You: Hallo Welt" + Environment.NewLine + reply, log.Text);
                     }
-                    Assert.Contains("You: Hallo Welt" + Environment.NewLine + "Parazit: Echo: Hallo Welt", log.Text);
                 }
             }
             finally
