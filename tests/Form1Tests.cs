@@ -24,6 +24,17 @@ namespace Parazit.Tests
             return form;
         }
 
+        // Runs the window's messages until done holds, for at most 20 seconds.
+        static void PumpUntil(Func<bool> done)
+        {
+            var waited = Stopwatch.StartNew();
+            while (!done() && waited.Elapsed < TimeSpan.FromSeconds(20))
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
         [Fact]
         public void StartGreetsOnceInTheLog()
         {
@@ -68,12 +79,7 @@ namespace Parazit.Tests
                     Assert.Equal("", spoken.ToString());
 
                     spoken.Gate.Set();
-                    var waited = Stopwatch.StartNew();
-                    while (spoken.ToString() == "" && waited.Elapsed < TimeSpan.FromSeconds(20))
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(10);
-                    }
+                    PumpUntil(() => spoken.ToString() != "");
                 }
             }
             finally
@@ -143,13 +149,7 @@ namespace Parazit.Tests
                         log.Clear();
                         Field<TextBox>(form, "UserInputTextBox").Text = "Hallo Welt";
                         Field<Button>(form, "SendButton").PerformClick();
-
-                        var waited = Stopwatch.StartNew();
-                        while (!log.Text.Contains(reply) && waited.Elapsed < TimeSpan.FromSeconds(20))
-                        {
-                            Application.DoEvents();
-                            Thread.Sleep(10);
-                        }
+                        PumpUntil(() => log.Text.Contains(reply));
                         Assert.Contains("You: Hallo Welt" + Environment.NewLine + reply, log.Text);
                     }
                 }
