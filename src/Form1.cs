@@ -125,12 +125,12 @@ namespace Parazit
                     {
                         return "Fehler: " + ex.Message;
                     }
-                    var responseContent = await response.Content.ReadAsStringAsync();
                     // An error status (invalid key, rate limit, ...) is reported instead of a reply.
                     if (!response.IsSuccessStatusCode)
                     {
                         return "Fehler: " + (int)response.StatusCode + " " + response.ReasonPhrase;
                     }
+                    var responseContent = await response.Content.ReadAsStringAsync();
 
                     // Extrahieren Sie die Antwort des Chatbots aus dem JSON-Antwortkörper und geben Sie sie zurück
                     dynamic jsonResponse = JsonConvert.DeserializeObject(responseContent);
